@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Chassis : MonoBehaviour 
+{
+	public Rigidbody _body;
+}
