@@ -26,7 +26,7 @@ public class ScoreTotal : MonoBehaviour
 			score_space = SpaceString(score_space);
 		}
 
-		_txt.text = "" + score_space + "";
+		_txt.text = score_space;
 	}
 
 	public string SpaceString(string s)
