@@ -33,13 +33,11 @@ public class SoundOptions : MonoBehaviour
 		mute = 1 - mute;
 		if (mute == 0)
 		{
-			mute = 0;
 			img.sprite = _spOn;
 			AudioListener.volume = 1f;
 		}
 		if (mute == 1) 
 		{
-			mute = 1;	
 			img.sprite = _spOff;
 			AudioListener.volume = 0f;
 		}
